@@ -82,7 +82,7 @@ namespace AlbeDex
 
                 smtp.Host = m_Host;
                 smtp.EnableSsl = m_Ssl;
-                smtp.Credentials = (System.Net.ICredentialsByHost)new System.Net.NetworkCredential(m_User, m_Pass);
+                smtp.Credentials = new System.Net.NetworkCredential(m_User, m_Pass);
                 smtp.Port = m_Port;
 
                 smtp.Send(mail);
