@@ -66,9 +66,7 @@ namespace AlbeDex
 
             try
             {
-                MailAddress fromMail = new MailAddress(mailFrom);
-
-                mail.From = fromMail;
+                mail.From = new MailAddress(mailFrom);
                 mail.To.Add(mailTo);
 
                 mail.Subject = mailSubject.ToString();
